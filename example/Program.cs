@@ -1,0 +1,9 @@
+// Starts the game and plays it on commands typed one a line; see README.md.
+using System;
+
+var scene = new Example.Scene();
+Console.WriteLine("commands: key a|d|s|m|n, click NAME, swipe DX DY, button NAME, contact A B, wait N, look");
+Console.WriteLine(scene.Run("wait 1"));
+string line;
+while ((line = Console.ReadLine()) != null)
+    Console.WriteLine(scene.Run(line));
