@@ -185,11 +185,9 @@ namespace Example
             manager.Wall10 = Wall("Wall10", -2f, 0f);
             manager.OutWall0 = Make("OutWall0", 0f, 0f, 4f, 3f, 5f, 0.2f);
             manager.OutWall0.AddComponent<Renderer>();
-            foreach (var exit in new[] { "1 0 2.6", "4 2.6 0", "7 0 -2.6", "10 -2.6 0" })
+            foreach (var (wall, x, z) in new[] { (1, 0f, 2.6f), (4, 2.6f, 0f), (7, 0f, -2.6f), (10, -2.6f, 0f) })
             {
-                var w = exit.Split(' ');
-                float x = Number(w[1]), z = Number(w[2]);
-                var o = Make("Exit" + w[0], x, 1.5f, z, x == 0f ? 1f : 0.2f, 2f, x == 0f ? 0.2f : 1f);
+                var o = Make("Exit" + wall, x, 1.5f, z, x == 0f ? 1f : 0.2f, 2f, x == 0f ? 0.2f : 1f);
                 o.tag = "Exit";
                 o.AddComponent<BoxCollider>();
                 o.AddComponent<ItemScript>();
