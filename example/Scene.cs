@@ -198,9 +198,8 @@ namespace Example
             foreach (var line in Items.Split('\n', StringSplitOptions.RemoveEmptyEntries))
             {
                 var w = line.Trim().Split(' ');
-                var item = Make(w[0], Number(w[1]), Number(w[2]), Number(w[3]));
-                if (w.Length > 4) item.transform.localScale = new Vector3(Number(w[4]), Number(w[5]), Number(w[6]));
-                else item.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+                float Size(int i) => w.Length > 4 ? Number(w[i]) : 0.2f;
+                var item = Make(w[0], Number(w[1]), Number(w[2]), Number(w[3]), Size(4), Size(5), Size(6));
                 item.tag = "Stage" + w[0].Split('_')[0];
                 item.transform.SetParent(manager.StageObject.transform);
                 item.AddComponent<Renderer>();

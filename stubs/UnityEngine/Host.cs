@@ -62,10 +62,9 @@ namespace UnityEngine
         /// <summary>The two objects touch: each one's scripts get OnCollisionEnter with the other.</summary>
         public static void Contact(GameObject a, GameObject b)
         {
-            foreach (var c in a.Components)
-                if (c is MonoBehaviour s) Send(s, "OnCollisionEnter", new Collision(b));
-            foreach (var c in b.Components)
-                if (c is MonoBehaviour s) Send(s, "OnCollisionEnter", new Collision(a));
+            foreach (var (self, other) in new[] { (a, b), (b, a) })
+                foreach (var c in self.Components)
+                    if (c is MonoBehaviour s) Send(s, "OnCollisionEnter", new Collision(other));
         }
 
         /// <summary>Runs the routine up to its next yield; a WaitForSeconds resumes it once that time has passed.</summary>

@@ -24,7 +24,10 @@ namespace UnityEngine
             get
             {
                 foreach (var o in Host.Objects)
-                    if (o.tag == "MainCamera" && o.activeInHierarchy && o.GetComponent<Camera>()) return o.GetComponent<Camera>();
+                {
+                    var camera = o.GetComponent<Camera>();
+                    if (o.tag == "MainCamera" && o.activeInHierarchy && camera) return camera;
+                }
                 return null;
             }
         }
