@@ -302,7 +302,7 @@ namespace Example
                     Frames(61);
                     break;
                 case "contact" when w.Length == 3 && Find(w[1]) != null && Find(w[2]) != null:
-                    Host.Contact(Find(w[1]), Find(w[2]));
+                    if (!Host.Contact(Find(w[1]), Find(w[2]))) said.AppendLine(w[1] + " and " + w[2] + " are not both in the room");
                     Frames(60);
                     break;
                 case "wait" when w.Length == 2:
@@ -311,8 +311,12 @@ namespace Example
                 case "look" when w.Length == 1:
                     foreach (Transform item in manager.StageObject.transform)
                         if (item.gameObject.activeSelf)
-                            said.AppendLine(item.gameObject.name + " at " + item.localPosition + " size " + item.localScale + " colour "
-                                + item.GetComponent<Renderer>().material.GetColor("_EmissionColor") + (item.GetComponent<Renderer>().enabled ? " drawn" : " not drawn"));
+                        {
+                            said.AppendLine(item.gameObject.name + " at " + item.localPosition + " size " + item.localScale + " turned " + item.localEulerAngles
+                                + " colour " + item.GetComponent<Renderer>().material.GetColor("_EmissionColor") + (item.GetComponent<Renderer>().enabled ? " drawn" : " not drawn"));
+                            foreach (Transform child in item)
+                                said.AppendLine("  " + child.gameObject.name + " turned " + child.localEulerAngles);
+                        }
                     break;
                 default:
                     said.AppendLine("commands: key a|d|s|m|n, click NAME, swipe DX DY, button NAME, contact A B, wait N, look");

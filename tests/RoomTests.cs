@@ -153,7 +153,8 @@ public class RoomTests : Play
     public void StageKeysTakenByContactsLetTheirStage24ItemsBreakAndOpenTheWayOut()
     {
         Start(14);
-        Do("contact 14_9 14_10");
+        Do("contact 14_9 14_10,contact 1_0 1_4");
+        Assert.False(GameManager.LastStageKey1); // a key contact typed in another room takes no key
         Select(18);
         Do("contact 18_0 18_5");
         Assert.False(Stands("18_5"));

@@ -59,12 +59,17 @@ namespace UnityEngine
             ClearInput();
         }
 
-        /// <summary>The two objects touch: each one's scripts get OnCollisionEnter with the other.</summary>
-        public static void Contact(GameObject a, GameObject b)
+        /// <summary>
+        /// The two objects touch: each one's scripts get OnCollisionEnter with the other. As in the
+        /// engine, nothing touches unless both are active in the hierarchy; false says so.
+        /// </summary>
+        public static bool Contact(GameObject a, GameObject b)
         {
+            if (!a.activeInHierarchy || !b.activeInHierarchy) return false;
             foreach (var (self, other) in new[] { (a, b), (b, a) })
                 foreach (var c in self.Components)
                     if (c is MonoBehaviour s) Send(s, "OnCollisionEnter", new Collision(other));
+            return true;
         }
 
         /// <summary>Runs the routine up to its next yield; a WaitForSeconds resumes it once that time has passed.</summary>
