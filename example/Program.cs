@@ -2,7 +2,7 @@
 using System;
 
 var scene = new Example.Scene();
-Console.WriteLine("commands: key a|d|s|m|n, click NAME, swipe DX DY, button NAME, contact A B, wait N, look");
+Console.WriteLine(Example.Scene.Commands);
 Console.WriteLine(scene.Run("wait 1"));
 string line;
 while ((line = Console.ReadLine()) != null)

@@ -154,6 +154,8 @@ namespace Example
         // The items that the code pushes or drops, and so have a body.
         static readonly string[] Bodies = { "14_10", "17_1", "18_0", "22_6" };
 
+        public const string Commands = "commands: key a|d|s|m|n, click NAME, swipe DX DY, button NAME, contact A B, wait N, look";
+
         readonly Dictionary<string, Action> buttons = new Dictionary<string, Action>();
         readonly GameManager manager;
 
@@ -319,7 +321,7 @@ namespace Example
                         }
                     break;
                 default:
-                    said.AppendLine("commands: key a|d|s|m|n, click NAME, swipe DX DY, button NAME, contact A B, wait N, look");
+                    said.AppendLine(Commands);
                     break;
             }
             return said + Status();

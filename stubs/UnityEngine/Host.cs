@@ -79,13 +79,16 @@ namespace UnityEngine
                 coroutines.Add((routine, time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0f)));
         }
 
-        static void Send(MonoBehaviour script, string message, params object[] arguments)
+        /// <summary>The script's own method of that name, public or not, or null.</summary>
+        internal static MethodInfo Message(System.Type type, string name)
         {
-            var key = (script.GetType(), message);
-            if (!messages.TryGetValue(key, out var method))
-                messages[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            method?.Invoke(script, arguments.Length == 0 ? null : arguments);
+            if (!messages.TryGetValue((type, name), out var method))
+                messages[(type, name)] = method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return method;
         }
+
+        static void Send(MonoBehaviour script, string message, params object[] arguments) =>
+            Message(script.GetType(), message)?.Invoke(script, arguments.Length == 0 ? null : arguments);
 
         static void ClearInput()
         {

@@ -73,11 +73,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void StartCoroutine(string methodName)
-        {
-            var method = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-            Host.StartCoroutine((IEnumerator)method.Invoke(this, null));
-        }
+        public void StartCoroutine(string methodName) => Host.StartCoroutine((IEnumerator)Host.Message(GetType(), methodName).Invoke(this, null));
     }
 
     public class WaitForSeconds
