@@ -230,7 +230,7 @@ public class GameManager : MonoBehaviour
 				swipeDistX = (new Vector3(endPos.x, 0,0) - new Vector3(startPos.x, 0,0)).magnitude;
 				// A horizontal move over 50 pixels counts as a left or right turn. A vertical
 				// swipe counts only if the horizontal move stayed under 50, and only a downward
-				// swipe acts.
+				// swipe acts, and only while the camera stands still.
 				if (swipeDistX >50 && StagePanel.activeSelf == false){
 					ExitActive = false;
 					audioSource.PlayOneShot(audioClipMove);
@@ -247,7 +247,7 @@ public class GameManager : MonoBehaviour
 				if (swipeDistX < 50 && swipeDistY > 50 && StagePanel.activeSelf == false){
 					ExitActive = false;
 					SignValueY = Mathf.Sign(endPos.y - startPos.y);
-					if (SignValueY < 0){
+					if (SignValueY < 0 && CameraManager.MoveDir == 0){
 						audioSource.PlayOneShot(audioClipMove);
 						CameraManager.MoveDir = 3;
 					}

@@ -26,18 +26,18 @@ public class ItemScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Clicks that land on UI are ignored, so pressing a button never also picks or exits
-		// through the object behind it.
-		if (EventSystem.current.IsPointerOverGameObject())
-		{
-			return;
-		}
-
 		if (gameObject.name == "17_1") { 
 			// 17_1 is respawned once it falls below y = -1.
 			if(gameObject.transform.localPosition.y < -1){
 				ResetItemPosition();
 			}
+		}
+
+		// Clicks that land on UI are ignored, so pressing a button never also picks or exits
+		// through the object behind it.
+		if (EventSystem.current.IsPointerOverGameObject())
+		{
+			return;
 		}
 		myRayMouse = Camera.main.ScreenPointToRay(Input.mousePosition);
 		// Picks on release, and only when the ray's first hit is this object's own collider. While

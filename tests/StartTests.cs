@@ -33,6 +33,9 @@ public class StartTests : Play
         Assert.Contains("facing 180", Do("swipe 40 0"));
         Assert.Contains("facing 0", Do("swipe 0 -100"));
         Assert.True(GameManager.ExitActive);
+        // A downward swipe while walking out turns nothing, and the next stage still loads.
+        Do("key s", "click Wall7", "click Exit7");
+        Assert.Contains("stage 1 | facing 180 | at (0.00, 1.50, 0.00)", Do("swipe 0 -100", "wait 150"));
     }
 
     // Stage 0 is left through the wall that a tap breaks, stage 1 by breaking the pair that is not
