@@ -93,7 +93,7 @@ public class CameraManager : MonoBehaviour
                 CurAng = 90;
             }
 			
-			this.gameObject.transform.localEulerAngles = new Vector3(0f, (float)CurAng, 0f);
+			this.gameObject.transform.localEulerAngles = new Vector3(0f, CurAng, 0f);
 			// The turn ends only on a multiple of 90, so the walk branch always finds a matching
 			// angle.
 			if (CurAng == 0 || CurAng == 90 || CurAng == 180 || CurAng == 270)
