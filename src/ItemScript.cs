@@ -13,13 +13,13 @@ public class ItemScript : MonoBehaviour {
 	RaycastHit myHit;
 
 	float MonoEyeSpeed;
-	float MovaSpeedX;
-	float MovaSpeedZ;
+	float MoveSpeedX;
+	float MoveSpeedZ;
 	// Use this for initialization
 	void Start () {
 
-		MovaSpeedX = 0.02f;
-		MovaSpeedZ = 0.03f;
+		MoveSpeedX = 0.02f;
+		MoveSpeedZ = 0.03f;
 		MonoEyeSpeed = -0.1f;
 	}
 	
@@ -83,19 +83,19 @@ public class ItemScript : MonoBehaviour {
 			}
 		}
 		if (gameObject.name == "18_1") {
-			gameObject.transform.localPosition = gameObject.transform.localPosition + new Vector3(MovaSpeedX, 0, 0);
-			if(gameObject.transform.localPosition.x < -1.2f && MovaSpeedX < 0) {
-				MovaSpeedX = 0.02f;
-			} else if(gameObject.transform.localPosition.x > 1.2f && MovaSpeedX > 0) {
-				MovaSpeedX = -0.02f;
+			gameObject.transform.localPosition = gameObject.transform.localPosition + new Vector3(MoveSpeedX, 0, 0);
+			if(gameObject.transform.localPosition.x < -1.2f && MoveSpeedX < 0) {
+				MoveSpeedX = 0.02f;
+			} else if(gameObject.transform.localPosition.x > 1.2f && MoveSpeedX > 0) {
+				MoveSpeedX = -0.02f;
 			}
 		}
 		if (gameObject.name == "18_2" || gameObject.name == "18_3") {
-			gameObject.transform.localPosition = gameObject.transform.localPosition + new Vector3(0, 0, MovaSpeedZ);
-			if(gameObject.transform.localPosition.z < -1f && MovaSpeedZ < 0) {
-				MovaSpeedZ = 0.03f;
-			} else if(gameObject.transform.localPosition.z > 1f && MovaSpeedZ > 0) {
-				MovaSpeedZ = -0.03f;
+			gameObject.transform.localPosition = gameObject.transform.localPosition + new Vector3(0, 0, MoveSpeedZ);
+			if(gameObject.transform.localPosition.z < -1f && MoveSpeedZ < 0) {
+				MoveSpeedZ = 0.03f;
+			} else if(gameObject.transform.localPosition.z > 1f && MoveSpeedZ > 0) {
+				MoveSpeedZ = -0.03f;
 			}
 		}
 	}
